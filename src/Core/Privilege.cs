@@ -1,0 +1,8 @@
+namespace PlatformTools.Core
+{
+    public enum Privilege
+    {
+        Multiplayer,
+        Communications
+    }
+}

@@ -1,0 +1,6 @@
+namespace PlatformTools.Core
+{
+    public class User
+    {
+    }
+}
