@@ -27,7 +27,10 @@ namespace PlatformTools.Example
             }
 
             Console.WriteLine("Multiplayer: " + steam.AccessManager.GetPrivilege(Privilege.Multiplayer).Allowed);
-            steam.ProfileManager.ShowProfileCard(args[0].Split('=')[0]);
+            if (args.Length > 0)
+            {
+                steam.ProfileManager.ShowProfileCard(args[0].Split('=')[0]);
+            }
         }
     }
 }
