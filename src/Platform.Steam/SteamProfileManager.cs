@@ -28,8 +28,7 @@ namespace PlatformTools.Platform.Steam
                 return;
             }
             
-            var cachedProfiles = _cachedProfiles.Values.ToArray();
-            foreach (var profile in cachedProfiles)
+            foreach (var profile in _cachedProfiles.Values.ToArray())
             {
                 GetSteamProfile(profile.Id);
             }
